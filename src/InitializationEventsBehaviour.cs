@@ -8,8 +8,7 @@ public class InitializationEventsBehaviour : ButtonBehaviour, ICoreLoopEvents
     {
         get
         {
-            // Only Awake forwards to LifeCycleManager. The other core-loop buttons do nothing
-            // unless a subclass overrides them.
+            // Each core-loop button forwards to LifeCycleManager.
             return typeof(ICoreLoopEvents).GetMethods();
         }
     }
@@ -22,13 +21,16 @@ public class InitializationEventsBehaviour : ButtonBehaviour, ICoreLoopEvents
 
     public virtual void OnCoreLoop_Start()
     {
+        Singleton<LifeCycleManager>.Instance.OnCoreLoop_Start();
     }
 
     public virtual void OnCoreLoop_End()
     {
+        Singleton<LifeCycleManager>.Instance.OnCoreLoop_End();
     }
 
     public virtual void OnCoreLoop_Reset()
     {
+        Singleton<LifeCycleManager>.Instance.OnCoreLoop_Reset();
     }
 }

@@ -159,11 +159,10 @@ public class TrajectoryDesigner : LifeCycleAttacher, IUpdateEvents, ICoreLoopEve
 				m_Direction.Set(-m_Direction.x, 0, Mathf.Abs(m_Direction.z));
 			}
 
-			// Curve strength grows with the angle away from straight ahead, e.g. AngleToStartCurve
-			// 45, CurveMultiplier 10 and a 67.5 degree aim give 5; the 45 gate is fixed, so a
-			// lower AngleToStartCurve only rescales.
+			// Curve strength grows with the angle away from straight ahead past AngleToStartCurve,
+			// e.g. AngleToStartCurve 45, CurveMultiplier 10 and a 67.5 degree aim give 5.
 			m_DummyFloat = Vector3.Angle(Vector3.forward, m_Direction.normalized);
-			if (m_DummyFloat > 45)
+			if (m_DummyFloat > AngleToStartCurve)
 			{
 				m_CurrCurveMultiplier = Mathf.Lerp(0, CurveMultiplier, Mathf.InverseLerp(AngleToStartCurve, 90, m_DummyFloat));
 			}

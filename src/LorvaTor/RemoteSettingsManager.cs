@@ -22,7 +22,7 @@ namespace LorvaTor
 
         /// <summary>
         /// Seconds after app launch before the timeout path notifies listeners with local values,
-        /// unless a RemoteSettings completion cancels it first.
+        /// unless a server update cancels it first.
         /// </summary>
         [Title("Game RemoteSettings"), PropertyOrder(0)] public int RemoteSettingsTimeoutSeconds = 10;
         [OdinSerialize, PropertyOrder(1), UnityEngine.SerializeField]
@@ -81,7 +81,7 @@ namespace LorvaTor
 
         public virtual void OnInit_AppLaunch()
         {
-            // Scheduled rather than started now, so a RemoteSettings completion within the window
+            // Scheduled rather than started now, so a server update within the window
             // can cancel it through CancelInvoke.
             Invoke(nameof(StartWithTimeout), RemoteSettingsTimeoutSeconds);
         }
@@ -140,11 +140,11 @@ namespace LorvaTor
         {
             s_WasLastUpdatedFromServer = i_WasUpdatedFromServer;
 
-            // Any completion cancels the pending timeout, server or not. Without server data, no
-            // settings update is sent from here at all.
-            CancelInvoke(nameof(StartWithTimeout));
+            // Only a server update cancels the pending timeout. Without server data, no settings
+            // update is sent from here, and the timeout still notifies listeners.
             if (i_WasUpdatedFromServer)
             {
+                CancelInvoke(nameof(StartWithTimeout));
                 StartCoroutine(onRemoteSettingsUpdate(GameRemoteSettings));
             }
         }

@@ -1,0 +1,5 @@
+using LorvaTor;
+
+public class GameSceneManager : GameSceneManagerBase
+{
+}
