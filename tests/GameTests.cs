@@ -61,7 +61,7 @@ public class GameTests : SceneTest
 	{
 		Run("wait 0.1", "click OnGame_Start", "click OnGame_OnGamePreOver", "wait 0.5");
 		Assert.Equal(eGameState.PreOver, Game.GameState);
-		Assert.Equal(1, Get<CanvasGroup>("Screen_Continue3").alpha);
+		Assert.Equal((1f, true), (Get<CanvasGroup>("Screen_Continue3").alpha, Get<CanvasGroup>("Screen_Continue3").interactable));
 		Game.CurrContinuesAmount = Game.MaxContinuesAmount;
 		Run("click OnGame_OnGamePreOver");
 		Assert.Equal(eGameState.GameOver, Game.GameState);

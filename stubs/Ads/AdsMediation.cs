@@ -5,11 +5,11 @@ namespace Ads
 {
 	public static class AdsMediation
 	{
-		public const string NetworkName = "StandInNetwork";
+		const string k_NetworkName = "StandInNetwork";
 
 		public static void ShowRewardedVideo(string i_Placement, Action<string, bool> i_OnClosed)
 		{
-			i_OnClosed(NetworkName, true);
+			i_OnClosed(k_NetworkName, true);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 
-		public float this[int i_Axis]
+		internal float this[int i_Axis]
 		{
 			get { return i_Axis == 0 ? x : i_Axis == 1 ? y : z; }
 			set { if (i_Axis == 0) x = value; else if (i_Axis == 1) y = value; else z = value; }

@@ -129,7 +129,7 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(Type i_Type)
+		internal Component AddComponent(Type i_Type)
 		{
 			foreach (RequireComponent required in i_Type.GetCustomAttributes<RequireComponent>(true))
 			{
