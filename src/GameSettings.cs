@@ -319,7 +319,8 @@ public class GameSettings : GlobalConfig<GameSettings>
 
 		set
 		{
-			m_GAv4.androidTrackingCode = value;
+			if (m_GAv4 != null)
+				m_GAv4.androidTrackingCode = value;
 		}
 	}
 
@@ -333,7 +334,8 @@ public class GameSettings : GlobalConfig<GameSettings>
 
 		set
 		{
-			m_GAv4.IOSTrackingCode = value;
+			if (m_GAv4 != null)
+				m_GAv4.IOSTrackingCode = value;
 		}
 	}
 

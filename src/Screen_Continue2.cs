@@ -43,10 +43,13 @@ public class Screen_Continue2 : MenuScreenBase
 		base.GamePlayReset();
 		AdsVideoButton.onClick.RemoveAllListeners();
 		AdsVideoButton.onClick.AddListener(ContinueWithVideo);		
-		// Added without removing earlier listeners, so each reset adds another handler; it only
-		// sets the flag.
+		// Earlier listeners are removed first, so each reset does not add another handler.
+		// Stopping the bar here stops the countdown's OnComplete from firing a second Close.
+		CloseButton.onClick.RemoveAllListeners();
+		CloseButton.onClick.AddListener(Close);
 		CloseButton.onClick.AddListener(() =>
 		{
+			PauseProgressBar();
 			PressedClose = true;
 		});
 	}
@@ -84,7 +87,7 @@ public class Screen_Continue2 : MenuScreenBase
 	}
 
 	/// <summary>
-	/// The bar is paused before the ad so it cannot expire and end the game during the video.
+	/// The bar is stopped before the ad so it cannot expire and end the game during the video.
 	/// </summary>
 	public void ContinueWithVideo()
 	{
@@ -96,7 +99,7 @@ public class Screen_Continue2 : MenuScreenBase
 
 	private void PauseProgressBar()
 	{
-		ProgressBar.DOPause();
+		ProgressBar.DOKill();
 	}
 	
 }

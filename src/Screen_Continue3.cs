@@ -69,7 +69,10 @@ public class Screen_Continue3 : MenuScreenBase
 		base.GamePlayReset();
 		AdsVideoButton.onClick.RemoveAllListeners();
 		AdsVideoButton.onClick.AddListener(ContinueWithVideo);
-		// Pausing here stops the countdown's OnComplete from firing a second Close.
+		// Earlier listeners are removed first, so each reset does not add another handler.
+		// Stopping the bar here stops the countdown's OnComplete from firing a second Close.
+		CloseButton.onClick.RemoveAllListeners();
+		CloseButton.onClick.AddListener(Close);
 		CloseButton.onClick.AddListener(() =>
 		{
 			PauseProgressBar();
@@ -114,7 +117,7 @@ public class Screen_Continue3 : MenuScreenBase
 
 	private void PauseProgressBar()
 	{
-		ProgressBar.DOPause();
+		ProgressBar.DOKill();
 	}
 
 }

@@ -28,6 +28,9 @@ public class ScreenTests : SceneTest
 		Assert.Equal((1, eGameState.Playing), (Game.CurrContinuesAmount, Game.GameState));
 		Run("click Open Screen_Continue2", "wait 0.4", "click Screen_Continue2/Close Button", "wait 0.4");
 		Assert.Equal(eGameState.GameOver, Game.GameState);
+		// The bar of the closed screen does not run out into the next game.
+		Run("click OnGame_Start", "wait 5");
+		Assert.Equal(eGameState.Playing, Game.GameState);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using LorvaTor;
 using Sirenix.Utilities;
@@ -75,6 +76,10 @@ public class StartTests : SceneTest
 		Run("invoke GameSceneManager ReloadMainScene", "wait 0.1");
 		Assert.True(SceneManager.GetSceneByName("Main").IsValid());
 		Assert.Equal(2, Regex.Matches(Log, "OnCoreLoop_Start").Count);
+		SceneManager.LoadScene("Level", LoadSceneMode.Additive);
+		MethodInfo unLoadScene = typeof(GameSceneManagerBase).GetMethod("UnLoadScene", BindingFlags.NonPublic | BindingFlags.Instance);
+		unLoadScene.Invoke(Get<GameSceneManager>("GameSceneManager"), new object[] { "Level", false, null });
+		Assert.Equal((true, false), (SceneManager.GetSceneByName("Main").IsValid(), SceneManager.GetSceneByName("Level").IsValid()));
 	}
 
 	[Fact]

@@ -70,9 +70,8 @@ namespace LorvaTor
             if (IsSceneDebuggingEnabled) Debug.LogErrorFormat("SCENE RELOAD STARTED: {0}", MainScene);
             // Tweens are killed first so none keep targeting objects of the scene being unloaded.
             DOTween.KillAll();
-            // Unload and load each start their own coroutine, and neither waits for the other.
-            UnLoadMainScene();
-            LoadMainScene();
+            // The load waits for the unload to finish, so the lookup by name cannot find the old scene.
+            UnLoadScene(MainScene, true, () => { OnMainSceneUnloaded(); LoadMainScene(); });
         }
 
         #region Load
@@ -125,7 +124,7 @@ namespace LorvaTor
         IEnumerator UnLoadSceneCoroutine(string i_SceneName, bool i_IsAsync, Action i_OnSceneUnLoadedCallback = null)
         {
             // Unloading starts at once either way. Only the async path waits for it to finish.
-            var ao = SceneManager.UnloadSceneAsync(MainScene);
+            var ao = SceneManager.UnloadSceneAsync(i_SceneName);
             if (i_IsAsync)
             {
                 while (!ao.isDone)

@@ -14,7 +14,6 @@ namespace DG.Tweening
 	public abstract class Tween
 	{
 		internal readonly object m_Target;
-		internal bool m_IsPaused;
 		readonly float m_Duration;
 		float m_Elapsed;
 		Ease m_Ease;
@@ -49,8 +48,6 @@ namespace DG.Tweening
 		/// </summary>
 		internal bool Update()
 		{
-			if (m_IsPaused)
-				return false;
 			m_Elapsed += m_IsIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
 			float t = m_Duration > 0 ? Math.Min(1, m_Elapsed / m_Duration) : 1;
 			Apply(t < 1 ? Evaluate(t) : 1);
@@ -131,11 +128,9 @@ namespace DG.Tweening
 			s_Tweens.Add(i_Tween);
 		}
 
-		internal static int Pause(object i_Target)
+		internal static int Kill(object i_Target)
 		{
-			List<Tween> paused = s_Tweens.FindAll(tween => tween.m_Target == i_Target && !tween.m_IsPaused);
-			paused.ForEach(tween => tween.m_IsPaused = true);
-			return paused.Count;
+			return s_Tweens.RemoveAll(tween => tween.m_Target == i_Target);
 		}
 
 		/// <summary>
@@ -178,9 +173,12 @@ namespace DG.Tweening
 			return new Tweener<Vector3>(i_Transform, () => i_Transform.localScale, value => i_Transform.localScale = value, i_End, i_Duration, (a, b, t) => a + (b - a) * t);
 		}
 
-		public static int DOPause(this Component i_Target)
+		/// <summary>
+		/// Drops the target's tweens without completing them.
+		/// </summary>
+		public static int DOKill(this Component i_Target)
 		{
-			return DOTween.Pause(i_Target);
+			return DOTween.Kill(i_Target);
 		}
 	}
 }
