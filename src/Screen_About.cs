@@ -55,10 +55,10 @@ public class Screen_About : MenuScreenBase
 		if (GlobalConfig<GameSettings>.Instance.About.PelteNixList.Count > 0)
 		{
 			// The integer Random.Range excludes the upper bound, so the index is always valid.
-			int i_IDButton1 = (int)Random.Range(0, GlobalConfig<GameSettings>.Instance.About.PelteNixList.Count);
-			SetStoreButton(StoreImage, StoreButton, i_IDButton1);
-			SetStoreButton(StoreImage2, StoreButton2, (i_IDButton1 + 1) % GlobalConfig<GameSettings>.Instance.About.PelteNixList.Count);
-			SetStoreButton(StoreImage3, StoreButton3, (i_IDButton1 + 2) % GlobalConfig<GameSettings>.Instance.About.PelteNixList.Count);
+			int idButton1 = Random.Range(0, GlobalConfig<GameSettings>.Instance.About.PelteNixList.Count);
+			SetStoreButton(StoreImage, StoreButton, idButton1);
+			SetStoreButton(StoreImage2, StoreButton2, (idButton1 + 1) % GlobalConfig<GameSettings>.Instance.About.PelteNixList.Count);
+			SetStoreButton(StoreImage3, StoreButton3, (idButton1 + 2) % GlobalConfig<GameSettings>.Instance.About.PelteNixList.Count);
 		}
 	}
 
