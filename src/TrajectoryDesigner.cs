@@ -52,11 +52,11 @@ public class TrajectoryDesigner : LifeCycleAttacher, IUpdateEvents, ICoreLoopEve
 	#endregion Trajectory Calculations
 
 
-	#region Cue Collassion & Visuals
+	#region Cue Collision & Visuals
 	private bool m_DotOutsideOfCushion;
 	private Vector3 m_BeforeCushionVector;
 	private RaycastHit m_RaycastHit;
-	#endregion Cue Collassion & Visuals
+	#endregion Cue Collision & Visuals
 
 
 	public virtual void OnCoreLoop_Awake()
@@ -214,7 +214,7 @@ public class TrajectoryDesigner : LifeCycleAttacher, IUpdateEvents, ICoreLoopEve
 		CalculatedTrajectoryPos.Add(initPos);
 		for (var i = 1; i < TrajectoryPoints; i++)
 		{
-			CalculatedTrajectoryPos.Add(CalculatedTrajectoryPos[i - 1] + (Vel) * Time.fixedDeltaTime);
+			CalculatedTrajectoryPos.Add(CalculatedTrajectoryPos[i - 1] + Vel * Time.fixedDeltaTime);
 			if (RemoteSettingsManager.FirebaseRemoteConfig.InputType == "Curved")
 				Vel += Vector3.right * -m_Direction.x * 0.1f * m_CurrCurveMultiplier * Time.fixedDeltaTime * TrajectoryErrorCompensation;
 		}
