@@ -150,7 +150,7 @@ namespace LorvaTor
         }
         IEnumerator onRemoteSettingsUpdate(GameRemoteSettings i_GameRemoteSettings)
         {
-            Debug.Log($"onRemoteSettingsUpdate()");
+            Debug.Log("onRemoteSettingsUpdate()");
 
             m_IsStartWithTimeoutEnabled = false;
             // Listeners hear about the server update two seconds later.
@@ -166,7 +166,7 @@ namespace LorvaTor
             // a second, ServerUpdate notification after this Timeout one.
             RemoteSettings.ForceUpdate();
 
-            Debug.Log($"onRemoteSettingsTimeout()");
+            Debug.Log("onRemoteSettingsTimeout()");
             // Runs immediately, so listeners normally read local defaults here.
             OnRemote_SettingsUpdate(i_GameRemoteSettings, RemoteSettingsUpdateState.Timeout);
             yield return null;
@@ -191,7 +191,7 @@ namespace LorvaTor
         }
         public void OnRemote_FirebaseUpdate(FirebaseRemoteConfig i_FirebaseRemoteSettings, bool i_UpdateResult)
         {
-            Debug.Log($"OnRemote_FirebaseUpdate()");
+            Debug.Log("OnRemote_FirebaseUpdate()");
             Singleton<LifeCycleManager>.Instance?.OnRemote_FirebaseUpdate(i_FirebaseRemoteSettings, i_UpdateResult);
         }
         void byeApp()
